@@ -1,0 +1,76 @@
+using Launcher.Components;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Launcher.Forms
+{
+    /// <summary>
+    /// Interaction logic for RegistrationForm.xaml
+    /// </summary>
+    public partial class RegistrationForm : Page
+    {
+
+        public RegistrationForm()
+        {
+            InitializeComponent();
+        }
+
+        private void CloseForm(object sender, RoutedEventArgs e)
+        {
+            NavigationService.Navigate(null);
+        }
+
+        private void DoRegister(object sender, RoutedEventArgs e)
+        {
+            PostCallAPI();
+        }
+
+        private async Task PostCallAPI()
+        {
+            try
+            {
+
+                using (HttpClient client = new HttpClient())
+                {
+                    List<string> sendingParams = new List<string>() { this.UsernameInput.Text, this.NicknameInput.Text, this.EmailInput.Text, this.PasswordInput.Password.ToString() };
+
+                    HttpResponseMessage response = await client.GetAsync(GLOBALS.CallAPI("DoLauncherRegister", sendingParams));
+
+                    response.EnsureSuccessStatusCode();
+
+                    if (response != null)
+                    {
+                        string responseBody = await response.Content.ReadAsStringAsync();
+
+                        LoginRequestResponse r = JsonConvert.DeserializeObject<LoginRequestResponse>(responseBody);
+
+                        if (!r.Status)
+                        {
+                            MessageBox.Show(r?.Message);
+                        }
+                        else
+                        {
+                            MessageBox.Show(r?.Message);
+
+                            Config.SetSetting("AUTH_KEY", r.Output);
+
+                            Auth.GetSession();
+
+                            NavigationService.Navigate(null);
+                        }
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+
+            }
+        }
+    }
+}
