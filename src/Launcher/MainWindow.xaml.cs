@@ -273,7 +273,7 @@ namespace Launcher
 
                     try
                     {
-                        client.Connect("203.0.113.10", port);
+                        client.Connect(GLOBALS.SERVER_ADDRESS, port);
                         statusIcon.Source = new BitmapImage(new Uri("/Launcher;component/Resources/SmallIcons/status_on.png", UriKind.Relative));
                     }
                     catch (Exception)

@@ -19,6 +19,7 @@ namespace Launcher.Pages
             PathPreview.Text = Config.GetSetting("EXECUTABLE_PATH").Value;
             CacheOption.IsChecked = Config.toBool(Config.GetSetting("CACHE_STATUS").Value);
             UpdateOption.IsChecked = Config.toBool(Config.GetSetting("AUTOUPDATE_STATUS").Value);
+            ClosingOptions.IsChecked = Config.toBool(Config.GetSetting("AUTOCLOSE_ON_PLAY").Value);
         }
 
         private void SelectExecutablePath(object sender, RoutedEventArgs e)
