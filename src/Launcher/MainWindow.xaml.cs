@@ -162,6 +162,7 @@ namespace Launcher
                 }
                 PlayButton.IsEnabled = false;
                 await DownloadManager.UpdatePatches("patch-8.mpq");
+                PlayButton.IsEnabled = true;
             }
 
             if (Config.toBool(Config.GetSetting("CACHE_STATUS").Value) && Directory.Exists(Path.Combine(Config.GetSetting("EXECUTABLE_PATH").Value, "Cache")))
