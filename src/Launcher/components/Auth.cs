@@ -25,7 +25,7 @@ namespace Launcher.Components
                 }
                 catch
                 {
-                    account = null;
+                    //refused or unreachable: the guest.
                 }
             }
 

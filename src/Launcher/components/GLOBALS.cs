@@ -13,7 +13,7 @@ namespace Launcher.Components
     {
         public const string APP_VERSION = "1.0.0.3";
 
-        public static string ROOT_PATH = AppDomain.CurrentDomain.BaseDirectory;
+        public static readonly string ROOT_PATH = AppDomain.CurrentDomain.BaseDirectory;
 
         public static string LOCAL_DATA_DIRECTORY = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "BraleNix");
 
