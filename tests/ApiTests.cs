@@ -83,12 +83,13 @@ namespace Launcher.Tests
             Assert.False((await Call("DoLauncherLogin", new List<string>() { "Arthas", "a/b" })).Status);
         }
 
+        // As LoginForm and RegistrationForm send them: the password in the body, not in the address.
         private static async Task<LoginRequestResponse> Call(string method, List<string> parameters)
         {
             using (HttpClient client = new HttpClient())
             {
-                string body = await client.GetStringAsync(GLOBALS.CallAPI(method, parameters));
-                return JsonConvert.DeserializeObject<LoginRequestResponse>(body);
+                HttpResponseMessage response = await client.PostAsync(GLOBALS.CallAPI(method, ""), GLOBALS.PostParameters(parameters));
+                return JsonConvert.DeserializeObject<LoginRequestResponse>(await response.Content.ReadAsStringAsync());
             }
         }
     }

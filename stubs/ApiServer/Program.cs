@@ -4,11 +4,13 @@
 // ports. It is not the real service.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -70,7 +72,11 @@ namespace ApiServer
                 using (HttpListenerResponse response = context.Response)
                 {
                     string method = context.Request.Url!.AbsolutePath.Substring(new Uri(address).AbsolutePath.Length);
-                    string[] parameters = context.Request.QueryString.GetValues("p") ?? new string[0];
+                    // Registrations and logins (DoLauncher...) post their parameters in the body, the rest send them in the address.
+                    NameValueCollection form = method.StartsWith("DoLauncher")
+                        ? HttpUtility.ParseQueryString(new StreamReader(context.Request.InputStream).ReadToEnd())
+                        : context.Request.QueryString;
+                    string[] parameters = form.GetValues("p") ?? new string[0];
                     byte[]? body;
                     try
                     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Text;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -29,6 +30,12 @@ namespace Launcher.Components
         public static string CallAPI(string method, List<string> parameters)
         {
             return API_URL + method + (parameters.Count == 0 ? "" : "?" + string.Join("&", parameters.Select(p => "p=" + Uri.EscapeDataString(p))));
+        }
+
+        // Passwords and emails go in the request's body, not in its address.
+        public static FormUrlEncodedContent PostParameters(List<string> parameters)
+        {
+            return new FormUrlEncodedContent(parameters.Select(p => new KeyValuePair<string, string>("p", p)));
         }
 
         public static string SizeText(long bytes)

@@ -36,7 +36,7 @@ namespace Launcher.Forms
                 {
                     List<string> sendingParams = new List<string>() { this.UsernameInput.Text, this.PasswordInput.Password.ToString() };
 
-                    HttpResponseMessage response = await client.GetAsync(GLOBALS.CallAPI("DoLauncherLogin", sendingParams));
+                    HttpResponseMessage response = await client.PostAsync(GLOBALS.CallAPI("DoLauncherLogin", ""), GLOBALS.PostParameters(sendingParams));
 
                     response.EnsureSuccessStatusCode();
 
@@ -66,7 +66,7 @@ namespace Launcher.Forms
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
 

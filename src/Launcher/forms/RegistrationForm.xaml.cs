@@ -39,7 +39,7 @@ namespace Launcher.Forms
                 {
                     List<string> sendingParams = new List<string>() { this.UsernameInput.Text, this.NicknameInput.Text, this.EmailInput.Text, this.PasswordInput.Password.ToString() };
 
-                    HttpResponseMessage response = await client.GetAsync(GLOBALS.CallAPI("DoLauncherRegister", sendingParams));
+                    HttpResponseMessage response = await client.PostAsync(GLOBALS.CallAPI("DoLauncherRegister", ""), GLOBALS.PostParameters(sendingParams));
 
                     response.EnsureSuccessStatusCode();
 
@@ -69,7 +69,7 @@ namespace Launcher.Forms
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
         }
     }
