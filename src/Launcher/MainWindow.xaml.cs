@@ -93,7 +93,7 @@ namespace Launcher
                 Process updater = new Process();
                 startInfo.FileName = "cmd.exe";
                 startInfo.WorkingDirectory = GLOBALS.ROOT_PATH;
-                startInfo.Arguments = "/c timeout /t 0 /nobreak & tar -xf Launcher.zip & del Launcher.zip & start Launcher.exe & exit";
+                startInfo.Arguments = "/c timeout /t 3 /nobreak & tar -xf Launcher.zip & del Launcher.zip & start Launcher.exe & exit";
                 startInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 updater.StartInfo = startInfo;
                 updater.Start();
@@ -167,7 +167,15 @@ namespace Launcher
 
             if (Config.toBool(Config.GetSetting("CACHE_STATUS").Value) && Directory.Exists(Path.Combine(Config.GetSetting("EXECUTABLE_PATH").Value, "Cache")))
             {
-                Directory.Delete(Path.Combine(Config.GetSetting("EXECUTABLE_PATH").Value, "Cache"), true);
+                try
+                {
+                    Directory.Delete(Path.Combine(Config.GetSetting("EXECUTABLE_PATH").Value, "Cache"), true);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
             }
 
             if (File.Exists(Path.Combine(Config.GetSetting("EXECUTABLE_PATH").Value, "Thorium-WoW-Launcher.exe")))
@@ -257,7 +265,7 @@ namespace Launcher
             Process.Start(new ProcessStartInfo("https://bralenix.example/") { UseShellExecute = true });
         }
 
-        private void CheckServerStatus(object sender, EventArgs e)
+        private async void CheckServerStatus(object sender, EventArgs e)
         {
             int[] ports = { 8085, 8086, 3724 };
             UpdatePlayersOnline();
@@ -274,7 +282,7 @@ namespace Launcher
 
                     try
                     {
-                        client.Connect(GLOBALS.SERVER_ADDRESS, port);
+                        await client.ConnectAsync(GLOBALS.SERVER_ADDRESS, port);
                         statusIcon.Source = new BitmapImage(new Uri("/Launcher;component/Resources/SmallIcons/status_on.png", UriKind.Relative));
                     }
                     catch (Exception)
