@@ -1,5 +1,6 @@
 using Launcher.Components;
 using Microsoft.Win32;
+using System;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;
@@ -61,7 +62,16 @@ namespace Launcher.Pages
                     return;
                 }
 
-                Directory.Delete(Path.Combine(Config.GetSetting("EXECUTABLE_PATH").Value, "WTF"), true);
+                try
+                {
+                    Directory.Delete(Path.Combine(Config.GetSetting("EXECUTABLE_PATH").Value, "WTF"), true);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+
+                    return;
+                }
 
                 MessageBox.Show("WTF Directory was successfully removed!.");
             }
