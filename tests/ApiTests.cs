@@ -89,6 +89,7 @@ namespace Launcher.Tests
             using (HttpClient client = new HttpClient())
             {
                 HttpResponseMessage response = await client.PostAsync(GLOBALS.CallAPI(method, ""), GLOBALS.PostParameters(parameters));
+                response.EnsureSuccessStatusCode();
                 return JsonConvert.DeserializeObject<LoginRequestResponse>(await response.Content.ReadAsStringAsync());
             }
         }
