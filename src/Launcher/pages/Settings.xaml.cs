@@ -49,7 +49,7 @@ namespace Launcher.Pages
             }
         }
 
-        private void DeleteWWTFFolder(object sender, MouseButtonEventArgs e)
+        private void DeleteWTFFolder(object sender, MouseButtonEventArgs e)
         {
             MessageBoxResult result = MessageBox.Show("Are you sure you wish to delete WTF folder ? This will restore your game client settings to default!", "Confirm", MessageBoxButton.YesNo);
 
