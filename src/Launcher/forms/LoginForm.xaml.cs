@@ -34,7 +34,7 @@ namespace Launcher.Forms
 
                 using (HttpClient client = new HttpClient())
                 {
-                    List<string> sendingParams = new List<string>() { this.UsernameInput.Text, this.PasswordInput.Password.ToString() };
+                    List<string> sendingParams = new List<string>() { this.UsernameInput.Text, this.PasswordInput.Password };
 
                     HttpResponseMessage response = await client.PostAsync(GLOBALS.CallAPI("DoLauncherLogin", ""), GLOBALS.PostParameters(sendingParams));
 

@@ -37,7 +37,7 @@ namespace Launcher.Forms
 
                 using (HttpClient client = new HttpClient())
                 {
-                    List<string> sendingParams = new List<string>() { this.UsernameInput.Text, this.NicknameInput.Text, this.EmailInput.Text, this.PasswordInput.Password.ToString() };
+                    List<string> sendingParams = new List<string>() { this.UsernameInput.Text, this.NicknameInput.Text, this.EmailInput.Text, this.PasswordInput.Password };
 
                     HttpResponseMessage response = await client.PostAsync(GLOBALS.CallAPI("DoLauncherRegister", ""), GLOBALS.PostParameters(sendingParams));
 

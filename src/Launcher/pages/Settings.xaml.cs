@@ -11,7 +11,7 @@ namespace Launcher.Pages
     /// <summary>
     /// Interaction logic for Settings.xaml
     /// </summary>
-    public partial class Settings : System.Windows.Controls.Page
+    public partial class Settings : Page
     {
         public Settings()
         {
@@ -28,7 +28,7 @@ namespace Launcher.Pages
             OpenFileDialog folderPicker = new OpenFileDialog();
             if (folderPicker.ShowDialog() == true)
             {
-                PathPreview.Text = System.IO.Path.GetDirectoryName(folderPicker.FileName);
+                PathPreview.Text = Path.GetDirectoryName(folderPicker.FileName);
 
                 Config.SetSetting("EXECUTABLE_PATH", PathPreview.Text);
             }
