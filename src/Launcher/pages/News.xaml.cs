@@ -12,10 +12,10 @@ namespace Launcher.Pages
         public News()
         {
             InitializeComponent();
-            PostCallAPI();
+            LoadArticle();
         }
 
-        private async Task<Article> PostCallAPI()
+        private async Task<Article> LoadArticle()
         {
             try
             {
