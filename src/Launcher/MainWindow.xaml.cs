@@ -110,15 +110,15 @@ namespace Launcher
         {
             Session = account ?? new Account();
 
-            AccountRank.Text = Session?.Rank;
-            AccountRank.Foreground = Session != null ? Common.HexToGradient(Session.RankColor, 0.45) : null;
-            AccountNickname.Text = Session?.Nickname;
-            LoginJoindate.Text = Session?.JoinDate;
-            RegisterLastLogin.Text = Session?.LastLogin;
-            AccountDP.Text = Session?.Dp.ToString() + " DP";
-            AccountVP.Text = Session?.Vp.ToString() + " VP";
+            AccountRank.Text = Session.Rank;
+            AccountRank.Foreground = Common.HexToGradient(Session.RankColor, 0.45);
+            AccountNickname.Text = Session.Nickname;
+            LoginJoindate.Text = Session.JoinDate;
+            RegisterLastLogin.Text = Session.LastLogin;
+            AccountDP.Text = Session.Dp.ToString() + " DP";
+            AccountVP.Text = Session.Vp.ToString() + " VP";
 
-            if (Session?.Id != 0)
+            if (Session.Id != 0)
             {
                 LoginJoindate.MouseUp -= LoginJoindate_MouseUp;
                 RegisterLastLogin.MouseUp -= RegisterLastLogin_MouseUp;
